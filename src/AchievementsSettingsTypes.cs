@@ -1,0 +1,12 @@
+/// <summary>
+/// Kinds of achievement settings.
+/// </summary>
+public enum AchievementsSettingsTypes {
+	Levelpacks,
+	HalfLevelpacks,
+	LevelResult,
+	LevelpackResult,
+	AllLevelpacksResult,
+	GameModes,
+	Editor
+}

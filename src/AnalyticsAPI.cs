@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Analytics provider choice.
+/// </summary>
+[Serializable]
+public enum AnalyticsAPI
+{
+	Flurry,
+	Generic
+};

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Focus and pause events pass the new state as a flag.
+/// </summary>
+public delegate void ApplicationListenerFocusEvent(bool status);
+public delegate void ApplicationListenerPauseEvent(bool status);
+public delegate void ApplicationListenerQuitEvent();

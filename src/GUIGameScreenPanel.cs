@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Raised once a game screen panel is hidden.
+/// </summary>
+public delegate void GUIGameScreenPanelEventHidden();

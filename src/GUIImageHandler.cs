@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Raised when an image has been fully assembled.
+/// </summary>
+public delegate void ImageAssembled();

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Raised as a panel element begins hiding.
+/// </summary>
+public delegate void ScreenPanelElementHideStart();

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Each passes the screen that was shown or hidden.
+/// </summary>
+public delegate void GUIBlackScreenEventShown(GUIBlackScreen blackScreen);
+public delegate void GUIBlackScreenEventHidden(GUIBlackScreen blackScreen);

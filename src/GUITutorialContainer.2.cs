@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Passes the tutorial step number.
+/// </summary>
+public delegate void GUITutorialContainerEventStepStatus(int step);
