@@ -293,3 +293,8 @@ public class GUIPagesContainer : MonoBehaviour
 	public event GUIPagesContainerEventPageChanged pageChanged;
 
 }
+
+/// <summary>
+/// The trophies screen relies on this signature to refresh navigation.
+/// </summary>
+public delegate void GUIPagesContainerEventPageChanged(int pageIndex);

@@ -5,3 +5,8 @@ using UnityEngine;
 /// </summary>
 public delegate void GUIBlackScreenEventShown(GUIBlackScreen blackScreen);
 public delegate void GUIBlackScreenEventHidden(GUIBlackScreen blackScreen);
+
+/// <summary>
+/// Raised as a panel element begins hiding.
+/// </summary>
+public delegate void ScreenPanelElementHideStart();

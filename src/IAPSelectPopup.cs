@@ -1,5 +1,8 @@
 using UnityEngine;
 
+public delegate void IAPSelectPopupEvent(IAPSelectPopup popup, IAPs itemSelected);
+public delegate void IAPUseConfirmPopupEvent(IAPUseConfirmPopup popup);
+
 public class IAPSelectPopup : GlobalPopup {
 
 	public UILabel label;

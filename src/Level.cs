@@ -5,3 +5,7 @@ using UnityEngine;
 /// </summary>
 public delegate void LevelCompletedEvent(Level level);
 public delegate void LevelStartedEvent(Level level, int numberOfLayers);
+
+public class Level : MonoBehaviour
+{
+}

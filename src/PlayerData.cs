@@ -247,3 +247,8 @@ public class PlayerData
 		this._additionalTopHintDisplayCounter++;
 	}
 }
+
+/// <summary>
+/// Raised when an image starts completing by itself.
+/// </summary>
+public delegate void ImageAutoCompletionBegan();

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AndroidBackButtonSupport : MonoBehaviour
+{
+	public void SetNguiReference(UIRoot ngui)
+	{
+	}
+}

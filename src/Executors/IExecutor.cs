@@ -1,0 +1,7 @@
+namespace Executors
+{
+	public interface IExecutor
+	{
+		Future<T> Submit<T>(ICallable<T> callable);
+	}
+}

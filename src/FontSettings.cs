@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class FontSettings
+{
+	public UIFont referenceFont;
+	public string SDFontPath;
+	public string HDFontPath;
+	public string SHDFontPath;
+}

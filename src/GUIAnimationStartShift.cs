@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GUIAnimationStartShift : MonoBehaviour
+{
+	public void Stop()
+	{
+	}
+
+	public void PlayBackward()
+	{
+	}
+}

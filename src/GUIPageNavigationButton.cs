@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GUIPageNavigationButton : MonoBehaviour
+{
+	public void Show()
+	{
+	}
+
+	public void Hide()
+	{
+	}
+}

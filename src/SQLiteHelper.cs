@@ -1,0 +1,7 @@
+/// <summary>
+/// Values shared by the game's SQLite readers.
+/// </summary>
+public static class SQLiteHelper
+{
+	public const int NO_ID = -1;
+}
