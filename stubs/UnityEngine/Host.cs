@@ -368,12 +368,12 @@ namespace UnityEngine
 			{
 				return;
 			}
-			ApplyActivation(go, nowActive);
+			ApplyActivation(go, nowActive, true);
 		}
 
-		private static void ApplyActivation(GameObject go, bool active)
+		private static void ApplyActivation(GameObject go, bool active, bool changedObject)
 		{
-			if (!go.activeSelf)
+			if (!changedObject && !go.activeSelf)
 			{
 				return;
 			}
@@ -396,7 +396,7 @@ namespace UnityEngine
 			}
 			foreach (Transform child in go.transform.children.ToArray())
 			{
-				ApplyActivation(child.gameObject, active);
+				ApplyActivation(child.gameObject, active, false);
 			}
 		}
 
