@@ -414,10 +414,14 @@ namespace UnityEngine
 			{
 				Object obj = pendingDestroy[0];
 				pendingDestroy.RemoveAt(0);
-				if (obj.destroyed)
-				{
-					continue;
-				}
+				DestroyImmediate(obj);
+			}
+		}
+
+		internal static void DestroyImmediate(Object obj)
+		{
+			if (!ReferenceEquals(obj, null) && !obj.destroyed && !(obj is Transform))
+			{
 				if (obj is GameObject)
 				{
 					DestroyNow((GameObject)obj);

@@ -58,6 +58,11 @@ namespace UnityEngine
 			Host.ScheduleDestroy(obj);
 		}
 
+		public static void DestroyImmediate(Object obj)
+		{
+			Host.DestroyImmediate(obj);
+		}
+
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject;
