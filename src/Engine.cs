@@ -81,9 +81,9 @@ public class Engine : MonoBehaviour
             rotationSettings.autoCompletionAngle = gameModeData.GetAutocompletionAngle();
         }
 
-        // Speed is increased on the settings object itself, so each scene start adds the modifier
-        // again on top of the previous result. For example, base 100, step 10 and modifier 2 give
-        // 120, and a second start gives 140.
+        // Speed is increased on a copy of the settings asset, so the shared asset keeps its base
+        // speed for later scenes. For example, base 100, step 10 and modifier 2 give 120 each time.
+        rotationSettings = Instantiate(rotationSettings) as RotationSettings;
         rotationSettings.rotationSpeed += rotationSettings.rotationSpeedModification *
                 PlayerDataManager.Instance.GetRotationSpeedModifier();
 

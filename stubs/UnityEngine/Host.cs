@@ -480,6 +480,13 @@ namespace UnityEngine
 
 		internal static Object Instantiate(Object original)
 		{
+			if (original is ScriptableObject)
+			{
+				Object asset = (Object)Activator.CreateInstance(original.GetType(), true);
+				CopySerializedFields(original, asset, new Dictionary<Object, Object>());
+				asset.name = original.name + "(Clone)";
+				return asset;
+			}
 			GameObject source = original as GameObject;
 			if (source == null && original is Component)
 			{
