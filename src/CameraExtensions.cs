@@ -4,11 +4,11 @@ public static class CameraExtensions
 {
 	public static int GetScreenWidth(this Camera camera)
 	{
-		return camera.pixelWidth;
+		return (int)camera.pixelWidth;
 	}
 
 	public static int GetScreenHeight(this Camera camera)
 	{
-		return camera.pixelHeight;
+		return (int)camera.pixelHeight;
 	}
 }

@@ -288,12 +288,12 @@ namespace UnityEngine
 			}
 		}
 
-		public int pixelWidth
+		public float pixelWidth
 		{
 			get { return Screen.width; }
 		}
 
-		public int pixelHeight
+		public float pixelHeight
 		{
 			get { return Screen.height; }
 		}
