@@ -696,7 +696,7 @@ namespace UnityEngine
 			{
 				return IsSerializableType(type.GetGenericArguments()[0]);
 			}
-			if (typeof(Delegate).IsAssignableFrom(type) || type.IsInterface || type.IsGenericType)
+			if (typeof(Delegate).IsAssignableFrom(type) || type.IsInterface || type.IsGenericType || type == typeof(object))
 			{
 				return false;
 			}
