@@ -1,20 +1,58 @@
 using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// Raised once a game screen panel is hidden.
 /// </summary>
 public delegate void GUIGameScreenPanelEventHidden();
 
+/// <summary>
+/// A panel made of elements that show and hide together. It is deactivated once its elements are
+/// hidden, and then raises hidden.
+/// </summary>
 public class GUIGameScreenPanel : MonoBehaviour
 {
 	public event GUIGameScreenPanelEventHidden hidden;
 
+	private List<GUIGameScreenPanelElement> elements = new List<GUIGameScreenPanelElement>();
+
+	// every show and hide raises it, so a hide that a later show interrupted does not finish
+	private int displayVersion = 0;
+
 	public void Show()
 	{
+		displayVersion++;
+		gameObject.SetActive(true);
+		FillElementsList();
+
+		foreach (GUIGameScreenPanelElement element in elements)
+		{
+			element.Show();
+		}
 	}
 
 	public virtual void Hide(bool instantly = false, float additionalDelay = 0)
 	{
+		FillElementsList();
+
+		float duration = 0;
+		foreach (GUIGameScreenPanelElement element in elements)
+		{
+			duration = Mathf.Max(duration, element.Hide(instantly));
+		}
+		duration += additionalDelay;
+
+		int version = ++displayVersion;
+		// an inactive panel cannot run a coroutine
+		if (duration > 0 && gameObject.activeInHierarchy)
+		{
+			StartCoroutine(FinishHidingWithDelay(duration, version));
+		}
+		else
+		{
+			FinishHiding();
+		}
 	}
 
 	protected virtual void FillElementsList()
@@ -23,5 +61,37 @@ public class GUIGameScreenPanel : MonoBehaviour
 
 	protected void AddElementToList(GUIGameScreenPanelElement element)
 	{
+		if (!elements.Contains(element))
+		{
+			elements.Add(element);
+		}
+	}
+
+	IEnumerator FinishHidingWithDelay(float delay, int version)
+	{
+		yield return new WaitForSeconds(delay);
+		if (version == displayVersion)
+		{
+			FinishHiding();
+		}
+	}
+
+	void FinishHiding()
+	{
+		// an element whose hide ends in this same frame may not have deactivated itself yet
+		foreach (GUIGameScreenPanelElement element in elements)
+		{
+			if (element.gameObject.activeSelf)
+			{
+				element.ResetDisplayState();
+			}
+		}
+
+		gameObject.SetActive(false);
+
+		if (hidden != null)
+		{
+			hidden();
+		}
 	}
 }
