@@ -14,7 +14,7 @@ public class GUIGameScreenPanelElement : MonoBehaviour
 	public float hideDuration = 0.5f;
 
 	public iTween.EaseType showEasing = iTween.EaseType.easeOutBack;
-	public iTween.EaseType hideEasing = iTween.EaseType.easeInQuad;
+	public iTween.EaseType hideEasing = iTween.EaseType.easeOutExpo;
 
 	// the scale the element has in the scene, taken before the element first changes it
 	private Vector3 shownScale;
