@@ -16,7 +16,7 @@ public class iTween : MonoBehaviour
 	private float elapsed;
 	private EaseType easeType;
 	private bool isLocal;
-	private bool started;
+	private bool tweenStarted;
 	private float fromValue;
 	private float toValue;
 	private Vector3 fromVector;
@@ -60,9 +60,9 @@ public class iTween : MonoBehaviour
 		{
 			return;
 		}
-		if (!started)
+		if (!tweenStarted)
 		{
-			started = true;
+			tweenStarted = true;
 			TakeStartValues();
 			Send("onstart", args["onstartparams"]);
 			if (this == null)
