@@ -25,10 +25,16 @@ public class GameDataCache {
 			return false;
 		}
 		else {
-			// Compares the exact type, so a subclass of GameModeData is not matched. Only
-			// GameModeData is handled here, and every other type returns false.
+			// Compares the exact type, so a subclass is not matched. GameModeData, LevelPackData
+			// and LevelData are handled here, and every other type returns false.
 			if (objectToCache.GetType() == typeof(GameModeData)) {
 				return CacheGameModeData(objectToCache as GameModeData);
+			}
+			if (objectToCache.GetType() == typeof(LevelPackData)) {
+				return CacheLevelPackData(objectToCache as LevelPackData);
+			}
+			if (objectToCache.GetType() == typeof(LevelData)) {
+				return CacheLevelData(objectToCache as LevelData);
 			}
 		}
 
