@@ -640,6 +640,8 @@ public class Engine : MonoBehaviour
             // A declined prompt keeps the current mode; either way play goes on to the next queued
             // item.
             PlayerDataManager.Instance.SetGameModeID(newGameModeID);
+            // The chosen mode also outlives the scene (OnDestroy writes this one back)
+            preTutorialGameModeID = newGameModeID;
         }
         // Load next level
         NextLevel();

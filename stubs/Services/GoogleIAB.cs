@@ -1,6 +1,7 @@
 // Stand-in for the Prime31 Google Play in-app billing plug-in (GoogleIAB and its GoogleIABManager
-// events). No store is reached: each purchase is recorded and answered at once, unpaid (failed)
-// unless the host sets purchasesSucceed. A purchase before init (with a key) fails.
+// events). No store is reached: each purchase is recorded and answered on the next frame (the
+// plug-in's answers come back through its manager object), unpaid (failed) unless the host sets
+// purchasesSucceed. A purchase before init (with a key) fails.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -22,18 +23,23 @@ public static class GoogleIAB
 	{
 		Debug.Log("GoogleIAB.purchaseProduct: " + sku);
 		requestedSkus.Add(sku);
-		if (string.IsNullOrEmpty(publicKey))
+		bool paid = purchasesSucceed;
+		string key = publicKey;
+		GoogleIABManager.AnswerNextFrame(() =>
 		{
-			GoogleIABManager.PurchaseFailed("Billing is not initialized");
-		}
-		else if (purchasesSucceed)
-		{
-			GoogleIABManager.PurchaseSucceeded(sku);
-		}
-		else
-		{
-			GoogleIABManager.PurchaseFailed("Purchase of " + sku + " was not paid");
-		}
+			if (string.IsNullOrEmpty(key))
+			{
+				GoogleIABManager.PurchaseFailed("Billing is not initialized");
+			}
+			else if (paid)
+			{
+				GoogleIABManager.PurchaseSucceeded(sku);
+			}
+			else
+			{
+				GoogleIABManager.PurchaseFailed("Purchase of " + sku + " was not paid");
+			}
+		});
 	}
 }
 
@@ -44,4 +50,22 @@ public static class GoogleIABManager
 
 	internal static void PurchaseSucceeded(string sku) { purchaseSucceededEvent?.Invoke(sku); }
 	internal static void PurchaseFailed(string error) { purchaseFailedEvent?.Invoke(error); }
+
+	internal static void AnswerNextFrame(Action answer)
+	{
+		GameObject go = new GameObject("GoogleIABManager");
+		UnityEngine.Object.DontDestroyOnLoad(go);
+		go.AddComponent<GoogleIABAnswer>().answer = answer;
+	}
+}
+
+internal class GoogleIABAnswer : MonoBehaviour
+{
+	public Action answer;
+
+	void Update()
+	{
+		Destroy(gameObject);
+		answer();
+	}
 }
