@@ -17,12 +17,10 @@ public class GUIGameScreenPanel : MonoBehaviour
 
 	private List<GUIGameScreenPanelElement> elements = new List<GUIGameScreenPanelElement>();
 
-	// every show and hide raises it, so a hide that a later show interrupted does not finish
-	private int displayVersion = 0;
-
 	public void Show()
 	{
-		displayVersion++;
+		// a hide still under way does not finish
+		StopAllCoroutines();
 		gameObject.SetActive(true);
 		FillElementsList();
 
@@ -43,11 +41,11 @@ public class GUIGameScreenPanel : MonoBehaviour
 		}
 		duration += additionalDelay;
 
-		int version = ++displayVersion;
+		StopAllCoroutines();
 		// an inactive panel cannot run a coroutine
 		if (duration > 0 && gameObject.activeInHierarchy)
 		{
-			StartCoroutine(FinishHidingWithDelay(duration, version));
+			StartCoroutine(FinishHidingWithDelay(duration));
 		}
 		else
 		{
@@ -67,13 +65,10 @@ public class GUIGameScreenPanel : MonoBehaviour
 		}
 	}
 
-	IEnumerator FinishHidingWithDelay(float delay, int version)
+	IEnumerator FinishHidingWithDelay(float delay)
 	{
 		yield return new WaitForSeconds(delay);
-		if (version == displayVersion)
-		{
-			FinishHiding();
-		}
+		FinishHiding();
 	}
 
 	void FinishHiding()
