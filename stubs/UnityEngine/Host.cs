@@ -497,9 +497,9 @@ namespace UnityEngine
 				throw new ArgumentException("The Object you want to instantiate is null.");
 			}
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-			buildDepth++;
-			GameObject copy;
-			try
+			GameObject copy = null;
+			// Awake and OnEnable run once every field of the copy is set
+			Build(() =>
 			{
 				copy = CreateCopies(source, map, null);
 				foreach (KeyValuePair<Object, Object> pair in map)
@@ -510,23 +510,7 @@ namespace UnityEngine
 					}
 				}
 				copy.name = source.name + "(Clone)";
-			}
-			finally
-			{
-				buildDepth--;
-			}
-			if (buildDepth == 0)
-			{
-				MonoBehaviour[] pending = deferredAwake.ToArray();
-				deferredAwake.Clear();
-				foreach (MonoBehaviour mb in pending)
-				{
-					if (!mb.destroyed && mb.gameObject.activeInHierarchy)
-					{
-						Awaken(mb);
-					}
-				}
-			}
+			});
 			return original is Component ? map[original] : copy;
 		}
 
