@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Buys IAPs items through the store of the set API. Every purchase raises processingStarted,
-/// then, on the store's answer, processingFinished and purchaseResult. APIs without a store here
-/// answer Disabled.
+/// Buys IAPs items through the store of the set API. A purchase raises processingStarted, then, on
+/// the store's answer, processingFinished and purchaseResult. APIs without a store here answer
+/// Disabled through purchaseResult only, as no processing popup could show before the answer.
 /// </summary>
 public class IAPManager
 {
@@ -37,14 +37,13 @@ public class IAPManager
 	public void Purchase(IAPs item)
 	{
 		itemInPurchase = item;
-		if (processingStarted != null)
-		{
-			processingStarted();
-		}
-
 		switch (api)
 		{
 		case IAPsAPIType.GooglePlayIAPs:
+			if (processingStarted != null)
+			{
+				processingStarted();
+			}
 			InitGoogleIAB();
 			Debug.Log("Purchasing " + item + " using Google Play billing.");
 			GoogleIAB.purchaseProduct(GetGooglePlaySku(item));
@@ -52,7 +51,10 @@ public class IAPManager
 
 		default:
 			Debug.Log("Purchases are disabled for the " + api + " API.");
-			FinishPurchase(IAPResult.Disabled);
+			if (purchaseResult != null)
+			{
+				purchaseResult(item, IAPResult.Disabled);
+			}
 			break;
 		}
 	}

@@ -1,6 +1,7 @@
 // Stand-in for the Prime31 Google Play in-app billing plug-in (GoogleIAB and its GoogleIABManager
-// events). No store is reached: each purchase is recorded and answered at once, unpaid (failed)
-// unless the host sets purchasesSucceed. A purchase before init (with a key) fails.
+// events). No store is reached: each purchase is recorded and answered on the next frame, as the
+// device's messages arrive, unpaid (failed) unless the host sets purchasesSucceed. A purchase
+// before init (with a key) fails.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -37,11 +38,35 @@ public static class GoogleIAB
 	}
 }
 
-public static class GoogleIABManager
+public class GoogleIABManager : MonoBehaviour
 {
 	public static event Action<string> purchaseSucceededEvent;
 	public static event Action<string> purchaseFailedEvent;
 
-	internal static void PurchaseSucceeded(string sku) { purchaseSucceededEvent?.Invoke(sku); }
-	internal static void PurchaseFailed(string error) { purchaseFailedEvent?.Invoke(error); }
+	private static GoogleIABManager instance;
+	private static readonly List<Action> answers = new List<Action>();
+
+	internal static void PurchaseSucceeded(string sku) { Answer(() => purchaseSucceededEvent?.Invoke(sku)); }
+	internal static void PurchaseFailed(string error) { Answer(() => purchaseFailedEvent?.Invoke(error)); }
+
+	private static void Answer(Action answer)
+	{
+		if (instance == null)
+		{
+			GameObject go = new GameObject("GoogleIABManager");
+			DontDestroyOnLoad(go);
+			instance = go.AddComponent<GoogleIABManager>();
+		}
+		answers.Add(answer);
+	}
+
+	void Update()
+	{
+		Action[] due = answers.ToArray();
+		answers.Clear();
+		foreach (Action answer in due)
+		{
+			answer();
+		}
+	}
 }
