@@ -1,7 +1,7 @@
 // Stand-in for the Prime31 Google Play in-app billing plug-in (GoogleIAB and its GoogleIABManager
-// events). No store is reached: each purchase is recorded and answered on the next frame (the
-// plug-in's answers come back through its manager object), unpaid (failed) unless the host sets
-// purchasesSucceed. A purchase before init (with a key) fails.
+// events). No store is reached: each purchase is recorded and answered on the next frame, as the
+// device's messages arrive, unpaid (failed) unless the host sets purchasesSucceed. A purchase
+// before init (with a key) fails.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -23,49 +23,50 @@ public static class GoogleIAB
 	{
 		Debug.Log("GoogleIAB.purchaseProduct: " + sku);
 		requestedSkus.Add(sku);
-		bool paid = purchasesSucceed;
-		string key = publicKey;
-		GoogleIABManager.AnswerNextFrame(() =>
+		if (string.IsNullOrEmpty(publicKey))
 		{
-			if (string.IsNullOrEmpty(key))
-			{
-				GoogleIABManager.PurchaseFailed("Billing is not initialized");
-			}
-			else if (paid)
-			{
-				GoogleIABManager.PurchaseSucceeded(sku);
-			}
-			else
-			{
-				GoogleIABManager.PurchaseFailed("Purchase of " + sku + " was not paid");
-			}
-		});
+			GoogleIABManager.PurchaseFailed("Billing is not initialized");
+		}
+		else if (purchasesSucceed)
+		{
+			GoogleIABManager.PurchaseSucceeded(sku);
+		}
+		else
+		{
+			GoogleIABManager.PurchaseFailed("Purchase of " + sku + " was not paid");
+		}
 	}
 }
 
-public static class GoogleIABManager
+public class GoogleIABManager : MonoBehaviour
 {
 	public static event Action<string> purchaseSucceededEvent;
 	public static event Action<string> purchaseFailedEvent;
 
-	internal static void PurchaseSucceeded(string sku) { purchaseSucceededEvent?.Invoke(sku); }
-	internal static void PurchaseFailed(string error) { purchaseFailedEvent?.Invoke(error); }
+	private static GoogleIABManager instance;
+	private static readonly List<Action> answers = new List<Action>();
 
-	internal static void AnswerNextFrame(Action answer)
+	internal static void PurchaseSucceeded(string sku) { Answer(() => purchaseSucceededEvent?.Invoke(sku)); }
+	internal static void PurchaseFailed(string error) { Answer(() => purchaseFailedEvent?.Invoke(error)); }
+
+	private static void Answer(Action answer)
 	{
-		GameObject go = new GameObject("GoogleIABManager");
-		UnityEngine.Object.DontDestroyOnLoad(go);
-		go.AddComponent<GoogleIABAnswer>().answer = answer;
+		if (instance == null)
+		{
+			GameObject go = new GameObject("GoogleIABManager");
+			DontDestroyOnLoad(go);
+			instance = go.AddComponent<GoogleIABManager>();
+		}
+		answers.Add(answer);
 	}
-}
-
-internal class GoogleIABAnswer : MonoBehaviour
-{
-	public Action answer;
 
 	void Update()
 	{
-		Destroy(gameObject);
-		answer();
+		Action[] due = answers.ToArray();
+		answers.Clear();
+		foreach (Action answer in due)
+		{
+			answer();
+		}
 	}
 }
