@@ -106,9 +106,9 @@ public class GUILevelPackCard : GUIPageObjectWithID
 		var messenger = gameObject.GetComponent<UIButtonMessage>();
 		if (messenger != null)
 		{
-			// SendMessage reaches every component on the card's object that has a Send method.
-			// DontRequireReceiver avoids an error when there is none.
-			messenger.SendMessage("Send", null, SendMessageOptions.DontRequireReceiver);
+			// Sent for this messenger only: a "Send" message would reach every messenger on the
+			// card (the more games card has two).
+			messenger.target.SendMessage(messenger.functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

@@ -164,7 +164,6 @@ public class GUIPagesContainer : MonoBehaviour
 
 	public int AddThumbnails(List<GUIPageObjectWithID> thumbnails, ThumbnailsGridSettings settings)
 	{
-		// An empty list still adds one page, and a list that exactly fills N pages adds N + 1.
 		totalPages += PositionObjectsWithSettings(thumbnails, settings, pageWidth, totalPages);
 		return totalPages;
 	}
@@ -203,8 +202,7 @@ public class GUIPagesContainer : MonoBehaviour
 						0
 					);
 
-			// Counts from 1 within this call and does not include pagesShift.
-			someObject.SetPageIndex(currentPage);
+			someObject.SetPageIndex(currentPage - 1 + pagesShift);
 
 
 			column++;
@@ -222,7 +220,8 @@ public class GUIPagesContainer : MonoBehaviour
 			}
 		}
 		
-		return currentPage;
+		// A page the last row wrapped onto (or no objects) holds nothing and is not counted.
+		return (row == 0 && column == 0) ? currentPage - 1 : currentPage;
 	}
 	#endregion
 

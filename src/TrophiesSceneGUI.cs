@@ -140,11 +140,11 @@ public class TrophiesSceneGUI : SceneEngine
 		// Locked trophies show the placeholder title but still the real description and log the
 		// real title.
 		if (PlayerDataManager.Instance.IsTrophyUnlockedWithID(trophyID)) {
-			AnalyticsManager.Instance.Log.Trophies.LogViewTrophy(data.GetTitle(), true);
+			AnalyticsManager.Instance.Log.Trophies.LogViewTrophy(data.GetTitle(), false);
 			title = data.GetTitle();
 		}
 		else {
-			AnalyticsManager.Instance.Log.Trophies.LogViewTrophy(data.GetTitle(), false);
+			AnalyticsManager.Instance.Log.Trophies.LogViewTrophy(data.GetTitle(), true);
 			title = lockedTrophyTitle;
 		}
 		string description = data.GetDescription();
