@@ -202,7 +202,8 @@ public class GUIPagesContainer : MonoBehaviour
 						0
 					);
 
-			someObject.SetPageIndex(currentPage - 1 + pagesShift);
+			// Counts from 1 within this call and does not include pagesShift.
+			someObject.SetPageIndex(currentPage);
 
 
 			column++;
