@@ -27,6 +27,14 @@ public abstract class GameTest : IDisposable
 
 	public virtual void Dispose()
 	{
+		// An unlock check the test left on the worker thread ends before the next test resets the game.
+		BindingFlags flags = BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic;
+		object player = typeof(PlayerDataManager).GetField("instance", flags).GetValue(null);
+		Executors.IFuture check = player == null ? null : (Executors.IFuture)typeof(PlayerDataManager).GetField("future", flags).GetValue(player);
+		for (int i = 0; check != null && !check.IsDone && i < 500; i++)
+		{
+			System.Threading.Thread.Sleep(10);
+		}
 		Host.Reset();
 		if (Directory.Exists(saveFolder))
 		{
