@@ -170,7 +170,7 @@ namespace UnityEngine
 				{
 					value.children.Add(this);
 				}
-				Host.ParentChanged(gameObject, wasActive);
+				Host.ActiveStateChanged(gameObject, wasActive);
 			}
 		}
 

@@ -356,11 +356,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void ParentChanged(GameObject go, bool wasActive)
-		{
-			ActiveStateChanged(go, wasActive);
-		}
-
 		internal static void ActiveStateChanged(GameObject go, bool wasActive)
 		{
 			bool nowActive = go.activeInHierarchy;
