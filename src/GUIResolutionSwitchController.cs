@@ -412,10 +412,10 @@ public class GUIResolutionSwitchController : MonoBehaviour {
         switch (align)
         {
             case BackgroundAlign.Bottom:
-                // Shifts the background up by half its overflow above the UI height, so its bottom
-                // edge meets the screen bottom. For example, height 1022 with activeHeight 768
-                // adds 127 to y.
-                pos.y += (background.transform.localScale.y - gameObject.GetComponent<UIRoot>().activeHeight) * 0.5f;
+                // Sets y to half the background's overflow above the UI height, so its bottom
+                // edge meets the screen bottom on every fit. For example, height 1022 with
+                // activeHeight 768 gives y 127.
+                pos.y = (background.transform.localScale.y - gameObject.GetComponent<UIRoot>().activeHeight) * 0.5f;
                 break;
             default:
                 break;

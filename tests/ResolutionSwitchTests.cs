@@ -65,9 +65,19 @@ public class ResolutionSwitchTests : GameTest
 	[Fact]
 	public void SceneGetsHDAssetsAndPathsAndALaterScreenChangeRepicksTheBackground()
 	{
-		Open(1024, 768);
+		Open(1024, 768, s => s.backgrounds[0].align = BackgroundAlign.Bottom);
 		AssertResolution("HD", "houses");
 		Assert.Equal(768, root.manualHeight);
+		// A bottom-aligned background is fitted anew on each change, not shifted again.
+		Screen.width = 1136;
+		Screen.height = 640;
+		Host.Step();
+		Assert.Equal(127, background.transform.localPosition.y);
+		Screen.width = 1024;
+		Screen.height = 768;
+		Host.Step();
+		Assert.Equal(new Vector3(1024, 768, 1), background.transform.localScale);
+		Assert.Equal(0, background.transform.localPosition.y);
 		Assert.Equal("Images/card_houses", resolutionSwitch.GetImagePath("card"));
 		Assert.Null(resolutionSwitch.GetImagePath("Card"));
 		Assert.Null(GameObject.Find("AndroidExitListener"));
