@@ -497,10 +497,9 @@ public class Engine : MonoBehaviour
                 AnalyticsManager.Instance.Log.IAP.LogBuySolutionsFromGameButtonClick();
                 // Show purchase popup
                 IAPSelectPopup popup = gui.ShowIAPSelectPopup();
-                // RegisterWithScreen is called before the null test that follows it.
-                popup.RegisterWithScreen(IAPSelectPopupScreen.GameScreen);
                 if (popup)
                 {
+                    popup.RegisterWithScreen(IAPSelectPopupScreen.GameScreen);
                     popup.itemSelected += ItemSelectedForPurchaseFromPopup;
                 }
             }

@@ -119,12 +119,10 @@ public class MainSceneGUI : SceneEngine
 
 		IAPSelectPopup popup = GlobalPopupManager.Instance.ShowPopup(iapSelectPopupPrefab, ngui) as IAPSelectPopup;
 
-		// Called before the null test below, so a null popup fails here.
-		popup.RegisterWithScreen(IAPSelectPopupScreen.MainMenu);
-
 		// Set listener for selection event
 		if(popup)
 		{
+			popup.RegisterWithScreen(IAPSelectPopupScreen.MainMenu);
 			popup.itemSelected += ItemSelectedForPurchaseFromPopup;
 		}
 	}

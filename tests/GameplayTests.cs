@@ -9,6 +9,14 @@ public class GameplayTests : GameTest
 {
 	private GameSceneGUI gui;
 	private GameObject menuButton;
+	private Engine engine;
+	// The settings asset, shared by every load of the scene
+	private readonly RotationSettings rotationSettings;
+
+	public GameplayTests()
+	{
+		rotationSettings = ScriptableObject.CreateInstance<RotationSettings>();
+	}
 
 	// The gameplay scene as Unity holds it: Engine (with GameSceneGUI) and the game screen's panels.
 	private void BuildGameScene()
@@ -16,8 +24,8 @@ public class GameplayTests : GameTest
 		UIRoot root = Ui.Root();
 		GameObject ui = root.gameObject;
 		GameObject game = new GameObject("Engine");
-		Engine engine = game.AddComponent<Engine>();
-		engine.rotationSettings = ScriptableObject.CreateInstance<RotationSettings>();
+		engine = game.AddComponent<Engine>();
+		engine.rotationSettings = rotationSettings;
 		engine.levelsManagementSettings = ScriptableObject.CreateInstance<LevelsManagementSettings>();
 		engine.levelsManagementSettings.rotationConstraint = ArcBallRotationConstraint.OnlyHorizontal;
 		gui = game.GetComponent<GameSceneGUI>();
@@ -245,6 +253,16 @@ public class GameplayTests : GameTest
 		Assert.True(AngleFromSolved(Layers(302)[0]) > 15);
 		Assert.Equal("2/3", gui.levelNumberPanel.label.text);
 		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void EachSceneStartTurnsAtTheBaseSpeedPlusTheModifier()
+	{
+		PlayerDataManager.Instance.SetRotationSpeedModifier(0.5f);
+		Open(2, 0);
+		Open(2, 0);
+		Assert.Equal(225, engine.rotationSettings.rotationSpeed);
+		Assert.Equal(180, rotationSettings.rotationSpeed);
 	}
 
 	[Fact]
