@@ -27,8 +27,10 @@ public class GUIBlackScreen : MonoBehaviour
 			// Animate background with TweenAlpha
 			delay = animationDuration;
 			background.alpha = 0;
-			// With zero duration no tween runs and the event fires after a zero wait.
+			// With zero duration no tween runs: the overlay shows at once and the event fires after a
+			// zero wait.
 			if(delay > 0) TweenAlpha.Begin(background.gameObject, delay, 1f);
+			else background.alpha = 1;
 		}
 
 		// Send show event with delay
@@ -46,12 +48,13 @@ public class GUIBlackScreen : MonoBehaviour
 		{
 			// Animate background with TweenAlpha
 			delay = animationDuration;
-			// Unlike Show, alpha is not reset when the duration is zero.
+			// With zero duration the overlay clears at once.
 			if(delay > 0)
 			{
 				background.alpha = 1;
 				TweenAlpha.Begin(background.gameObject, delay, 0f);
 			}
+			else background.alpha = 0;
 		}
 
 		// Send hide event with delay

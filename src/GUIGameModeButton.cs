@@ -164,8 +164,8 @@ public class GUIGameModeButton : MonoBehaviour {
     public void MarkAsCurrent()
     {
         NGUITools.SetActive(currentMarker, true);
-        // The current mode hides its play button as well.
-        NGUITools.SetActive(playButton.gameObject, false);
+        // The current mode shows its play button as well.
+        NGUITools.SetActive(playButton.gameObject, true);
     }
     
     private void SetTitle(string title)

@@ -23,6 +23,9 @@ public class GUILevelCompletePanelResultImprovedStamp : GUIGameScreenPanelElemen
 	public bool hideAutomatically = true;
 	public float displayDuration = 2;
 	
+	// the pending automatic hide of the last Show
+	private Coroutine hideCoroutine;
+	
 	public void Start() 
 	{
 		// For example, finalScale (1,1,1) and multiplier 10 start at (10,10,10). This runs once,
@@ -62,8 +65,12 @@ public class GUILevelCompletePanelResultImprovedStamp : GUIGameScreenPanelElemen
 		
 		if (hideAutomatically)
 		{
-			// With defaults it starts hiding 1 + 2 = 3 s after Show.
-			StartCoroutine(HideWithDelay(duration + displayDuration));
+			// With defaults it starts hiding 1 + 2 = 3 s after Show; an earlier Show's hide is dropped.
+			if (hideCoroutine != null)
+			{
+				StopCoroutine(hideCoroutine);
+			}
+			hideCoroutine = StartCoroutine(HideWithDelay(duration + displayDuration));
 		}
 		
 		return duration;

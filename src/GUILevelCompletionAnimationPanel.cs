@@ -89,6 +89,8 @@ public class GUILevelCompletionAnimationPanel : MonoBehaviour {
         var animationDuration = this.splashScreenDurationInSeconds + this.peniclAndRulerAnimationDurationInSeconds;
 
         ShowSplashScreen();
+        // An earlier show's pending steps and hide are dropped, so this show runs its full time.
+        StopAllCoroutines();
         // Pencils and rulers start moving when the splash fade ends.
         StartCoroutine(ShowPencilAndRulerAnimationWithDelay(splashScreenDurationInSeconds));
         StartCoroutine(HideWithDelay(animationDuration + 0.5f));

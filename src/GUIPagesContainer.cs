@@ -202,8 +202,8 @@ public class GUIPagesContainer : MonoBehaviour
 						0
 					);
 
-			// Counts from 1 within this call and does not include pagesShift.
-			someObject.SetPageIndex(currentPage);
+			// The page the object is placed on, pagesShift included.
+			someObject.SetPageIndex(currentPage - 1 + pagesShift);
 
 
 			column++;

@@ -527,9 +527,8 @@ public class GUIResolutionSwitchController : MonoBehaviour {
     /// <param name="imageTilte">Image tilte.</param>
     public string GetImagePath(string imageTilte)
     {
-        // The resolution is re-evaluated on every call, without the cutoff arguments Awake may
-        // pass.
-        var resolution = ScreenHelper.GetResolutionTypeForCamera(guiCamera);
+        // The resolution is re-evaluated on every call, with the same cutoffs as Awake.
+        var resolution = ScreenHelper.GetResolutionTypeForCamera(guiCamera, !useCustomResolutionCutoffs, HDResolutionCutOff, SHDResolutionCutOff);
         foreach (var image in images)
         {
             // The first entry with an exactly equal title wins. Case matters.

@@ -11,6 +11,7 @@ public class GUITutorialStepHints : GUITutorialStep {
 		
 		foreach (var step in steps) 
 		{
+			step.nextStep -= NextStep;
 			step.nextStep += NextStep;
 		}
 		

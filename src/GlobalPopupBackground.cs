@@ -36,7 +36,7 @@ public class GlobalPopupBackground : MonoBehaviour {
 	
 	void LoseGenericEventHandler ()
 	{
-		if (previousGenericEventHandler != null && previousGenericEventHandler != gameObject) 
+		if (previousGenericEventHandler != gameObject) 
 		{
 			UICamera.genericEventHandler = previousGenericEventHandler;
 		}

@@ -593,8 +593,6 @@ public class LevelpackSelectionSceneGUI : SceneEngine
 		{
 			touchNavigationController.drag += HandleTouchNavigationControllerDrag;
 			touchNavigationController.startDrag += HandleTouchNavigationControllerStartDrag;
-			// Only drag is removed in RemoveEventListeners; startDrag and stopDrag stay
-			// subscribed.
 			touchNavigationController.stopDrag += HandleTouchNavigationControllerStopDrag;
 		}
 	}
@@ -611,6 +609,8 @@ public class LevelpackSelectionSceneGUI : SceneEngine
 		if(touchNavigationController != null)
 		{
 			touchNavigationController.drag -= HandleTouchNavigationControllerDrag;
+			touchNavigationController.startDrag -= HandleTouchNavigationControllerStartDrag;
+			touchNavigationController.stopDrag -= HandleTouchNavigationControllerStopDrag;
 		}
 	}
 	

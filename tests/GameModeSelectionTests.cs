@@ -36,6 +36,7 @@ public class GameModeSelectionTests : GameTest
 		button.labelTitle = Ui.Label(prefab, "Title", "", LocalizationPages.GameModeSelectionScreen);
 		button.labelDescription = Ui.Label(prefab, "Description", "", LocalizationPages.GameModeSelectionScreen);
 		button.playButton = Ui.Child(prefab, "Play");
+		button.playButton.SetActive(false);
 		button.currentMarker = Ui.Child(prefab, "Current");
 		button.currentMarker.SetActive(false);
 		return button;
@@ -61,6 +62,7 @@ public class GameModeSelectionTests : GameTest
 		Assert.False(buttons[2].GetComponent<UIButton>().isEnabled);
 		Assert.True(buttons[2].lockedIcon.gameObject.activeSelf && !buttons[2].icon.gameObject.activeSelf);
 		Assert.Equal(new[] { false, true, false }, buttons.Select(b => b.currentMarker.activeSelf));
+		Assert.Equal(new[] { false, true, false }, buttons.Select(b => b.playButton.activeSelf));
 		Assert.Equal(new[] { -280f, 0, 280 }, buttons.Select(b => b.transform.localPosition.x));
 		Ui.Click(buttons[2].gameObject);
 		Assert.Equal(2, PlayerDataManager.Instance.GetCurrentGameModeID());

@@ -229,15 +229,16 @@ public class LevelpackSelectionTests : GameTest
 		Assert.Empty(Host.Errors);
 	}
 
-	// As the scene calls it: after the more games card's page.
+	// As the scene calls it (after the more games card's page), and with no page before them.
 	[Theory]
-	[InlineData(0, 0)]
-	[InlineData(3, 1)]
-	[InlineData(4, 2)]
-	public void ThumbnailsFillGridPagesAfterTheShift(int count, int pagesAdded)
+	[InlineData(0, 0, 1)]
+	[InlineData(3, 1, 1)]
+	[InlineData(4, 2, 1)]
+	[InlineData(4, 2, 0)]
+	public void ThumbnailsFillGridPagesAfterTheShift(int count, int pagesAdded, int shift)
 	{
 		List<GUIPageObjectWithID> thumbnails = Enumerable.Range(0, count).Select(i => (GUIPageObjectWithID)new GameObject().AddComponent<GUILevelPackThumbnail>()).ToList();
-		Assert.Equal(pagesAdded, GUIPagesContainer.PositionObjectsWithSettings(thumbnails, new ThumbnailsGridSettings { rows = 1, columns = 3 }, 1000, 1));
+		Assert.Equal(pagesAdded, GUIPagesContainer.PositionObjectsWithSettings(thumbnails, new ThumbnailsGridSettings { rows = 1, columns = 3 }, 1000, shift));
 		Assert.All(thumbnails, t => Assert.Equal(Mathf.RoundToInt(t.transform.localPosition.x / 1000f), t.GetPageIndex()));
 	}
 

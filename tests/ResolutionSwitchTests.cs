@@ -115,6 +115,7 @@ public class ResolutionSwitchTests : GameTest
 			s.SHDResolutionCutOff = new ScreenSize(1280, 960);
 		});
 		AssertResolution("SD", "tutorial");
+		Assert.Equal("Images/card_tutorial", resolutionSwitch.GetImagePath("card"));
 		Screen.width = 1280;
 		Screen.height = 960;
 		Host.Step();
