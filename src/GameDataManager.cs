@@ -50,7 +50,7 @@ public class GameDataManager
 			queryText = "SELECT * FROM levelpacks WHERE enabled = 1;";
 		}
 		
-		return GetLevelPacksFromQuery(queryText, true);
+		return GetLevelPacksFromQuery(queryText, cache);
 	}
 	
 	/*----------------------------------------------------------------------*/
@@ -229,6 +229,8 @@ public class GameDataManager
 					}
 				}
 			}
+			
+			query.Release();
 		}
 		
 		CloseDatabase(database);
@@ -346,6 +348,8 @@ public class GameDataManager
 			level = CreateLevelDataObjectFromQuery(query);
 		}
 		
+		query.Release();
+		
 		CloseDatabase(database);
 
 		if (cache)
@@ -382,6 +386,8 @@ public class GameDataManager
 				}
 			}
 		}
+		
+		query.Release();
 		
 		CloseDatabase(database);
 
@@ -423,6 +429,8 @@ public class GameDataManager
 			}
 		}
 		
+		query.Release();
+		
 		CloseDatabase(database);
 
 		return levelIDs;
@@ -444,6 +452,8 @@ public class GameDataManager
 		{
 			levelCount++;
 		}
+		
+		query.Release();
 		
 		CloseDatabase(database);
 
@@ -486,6 +496,8 @@ public class GameDataManager
 			}
 		}
 		
+		query.Release();
+		
 		CloseDatabase(database);
 
 		return languages;
@@ -506,6 +518,8 @@ public class GameDataManager
 		{
 			language = CreateLanguageDataObjectFromQuery(query);
 		}
+		
+		query.Release();
 		
 		CloseDatabase(database);
 
@@ -537,6 +551,8 @@ public class GameDataManager
 			}
 		}
 		
+		query.Release();
+		
 		CloseDatabase(database);
 
 		return gameModes;
@@ -566,6 +582,8 @@ public class GameDataManager
 		query.Step();
 		
 		gameMode = CreateGameModeDataObjectFromQuery(query);
+		
+		query.Release();
 		
 		CloseDatabase(database);
 
@@ -702,6 +720,8 @@ public class GameDataManager
 		
 		trophy = CreateTrophyDataObjectFromQuery(query);
 		
+		query.Release();
+		
 		CloseDatabase(database);
 
 		return trophy;
@@ -726,6 +746,8 @@ public class GameDataManager
 				trophies.Add(trophy);
 			}
 		}
+		
+		query.Release();
 		
 		CloseDatabase(database);
 
@@ -819,6 +841,8 @@ public class GameDataManager
 			}
 		}
 				
+		query.Release();
+		
 		CloseDatabase(database);
 
 		return achievements;
@@ -866,6 +890,8 @@ public class GameDataManager
 			}
 		}
 				
+		query.Release();
+		
 		CloseDatabase(database);
 
 		return leaderboards;
@@ -930,6 +956,8 @@ public class GameDataManager
 			}
 		}
 				
+		query.Release();
+		
 		CloseDatabase(database);
 
 		return musics;
@@ -1092,8 +1120,8 @@ public class GameDataManager
 			return this.databaseConnection;
 		}
 		
-		// The field is set before the file is read. A later call therefore takes the early return
-		// above even if this first open failed.
+		// The field is set before the file is read, and cleared again below if this open fails, so a
+		// later call opens anew.
 		this.databaseConnection = new SQLiteDB();
 		
 		// The whole database file is read into memory and opened from a stream. Streaming assets
@@ -1118,6 +1146,7 @@ public class GameDataManager
 		}
 
 		// Callers get null here when the file could not be read or opening the stream threw.
+		this.databaseConnection = null;
 		return null;
 	}
 	

@@ -88,7 +88,7 @@ public class PlayerDataUnlocksCheck : Executors.ICallable<PlayerDataUnlocks>
 			{
 				switch(achievementID)
 				{
-				case 4: // Fast Sweeper
+				case 4: // First Steps (AchievementsSettings.FIRST_STEPS_ID): any completion
 					UnlockAchievementWithID(achievementID);
 					break;
 				case 26: // Fast and Easy
