@@ -85,6 +85,10 @@ public class AdsManager {
 		
 		if( apisTypes.Length > 0 ) {
 			apis = apisTypes;
+			// A rotation index past the new list's end starts again from the first API.
+			if( _currentAPIIndex >= apis.Length ) {
+				_currentAPIIndex = 0;
+			}
 		}
 
 	}
