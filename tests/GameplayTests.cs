@@ -11,12 +11,7 @@ public class GameplayTests : GameTest
 	private GameObject menuButton;
 	private Engine engine;
 	// The settings asset, shared by every load of the scene
-	private readonly RotationSettings rotationSettings;
-
-	public GameplayTests()
-	{
-		rotationSettings = ScriptableObject.CreateInstance<RotationSettings>();
-	}
+	private readonly RotationSettings rotationSettings = ScriptableObject.CreateInstance<RotationSettings>();
 
 	// The gameplay scene as Unity holds it: Engine (with GameSceneGUI) and the game screen's panels.
 	private void BuildGameScene()
