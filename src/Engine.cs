@@ -67,7 +67,7 @@ public class Engine : MonoBehaviour
         if (levelpackData.IsTutorial())
         {
             // Set new game mode to the tutorial one
-            PlayerDataManager.Instance.SetGameModeID(1);
+            PlayerDataManager.Instance.SetGameModeID(GameModesSettings.NORMAL_MODE_ID);
         }
 
         // Read after the tutorial override so tutorial packs pick up the autocompletion angle of

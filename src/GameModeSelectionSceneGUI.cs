@@ -155,13 +155,13 @@ public class GameModeSelectionSceneGUI : SceneEngine {
             // IDs 1 to 3 only pick the analytics event. Any other ID is still set as current.
             switch (clickedGameModeButton.GetGameModeID())
             {
-                case 1:
+                case GameModesSettings.NORMAL_MODE_ID:
                     AnalyticsManager.Instance.Log.GameModes.LogNormalButtonClick();
                     break;
-                case 2:
+                case GameModesSettings.ADVANCED_MODE_ID:
                     AnalyticsManager.Instance.Log.GameModes.LogAdvancedButtonClick();
                     break;
-                case 3:
+                case GameModesSettings.PRO_MODE_ID:
                     AnalyticsManager.Instance.Log.GameModes.LogProButtonClick();
                     break;
             }

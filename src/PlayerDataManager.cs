@@ -405,10 +405,10 @@ public class PlayerDataManager
 			}
 			
 			// Only these two game mode IDs map to an achievement; other IDs unlock none.
-			if (gameModeID == 2) {
-				UnlockAchievementWithID (36);
-			} else if (gameModeID == 3) {
-				UnlockAchievementWithID (37);
+			if (gameModeID == GameModesSettings.ADVANCED_MODE_ID) {
+				UnlockAchievementWithID (AchievementsSettings.GETTING_THE_HANG_OF_IT);
+			} else if (gameModeID == GameModesSettings.PRO_MODE_ID) {
+				UnlockAchievementWithID (AchievementsSettings.GO_PRO);
 			}
 		}
 	}

@@ -88,37 +88,37 @@ public class PlayerDataUnlocksCheck : Executors.ICallable<PlayerDataUnlocks>
 			{
 				switch(achievementID)
 				{
-				case 4: // First Steps (AchievementsSettings.FIRST_STEPS_ID): any completion
+				case AchievementsSettings.FIRST_STEPS_ID: // any completion
 					UnlockAchievementWithID(achievementID);
 					break;
-				case 26: // Fast and Easy
+				case AchievementsSettings.FAST_AND_EASY:
 					// Playtime is floored before comparing, so 30.9 s meets a 30 s limit.
 					if (Mathf.Floor(playtime) <= AchievementsSettings.Instance.GetCompletionTimeForFastAndEasy())
 						UnlockAchievementWithID(achievementID);
 					break;
-				case 27: // Lightning Fast
+				case AchievementsSettings.LIGHTNING:
 					if (Mathf.Floor(playtime) <= AchievementsSettings.Instance.GetCompletionTimeForLightning())
 						UnlockAchievementWithID(achievementID);
 					break;
-				case 34: // Flawless Victory
+				case AchievementsSettings.PLAYED_TWICE:
 					if (completedBefore)
 						UnlockAchievementWithID(achievementID);
 					break;
-				case 35: // Keep Coming Back
+				case AchievementsSettings.RESULT_IMPROVED:
 					if (resultImproved)
 						UnlockAchievementWithID(achievementID);
 					break;
-				case 40: 
+				case AchievementsSettings.I_AM_A_PRO_BABY:
 					// Mode 3 is the ID that GetGlobalStatsForLevelpacks counts as pro mode.
-					if (Mathf.Floor(playtime) <= AchievementsSettings.Instance.GetCompletionTimeForImAProBaby() && playerDataManager.GetCurrentGameModeID() == 3)
+					if (Mathf.Floor(playtime) <= AchievementsSettings.Instance.GetCompletionTimeForImAProBaby() && playerDataManager.GetCurrentGameModeID() == GameModesSettings.PRO_MODE_ID)
 						UnlockAchievementWithID(achievementID);
 					break;
-				case 38: //"Green Team" Achievement
-					if (GameDataManager.Instance.IsLevelWithIDInFirstHalfOfLevelpackLevles( levelID ) && (playerDataManager.GetCurrentGameModeID() == 3 ))
+				case AchievementsSettings.TWO_SIDED:
+					if (GameDataManager.Instance.IsLevelWithIDInFirstHalfOfLevelpackLevles( levelID ) && (playerDataManager.GetCurrentGameModeID() == GameModesSettings.PRO_MODE_ID ))
 						UnlockAchievementWithID(achievementID);
 					break;
-				case 39: //"Pressure Team" Achievement
-					if (GameDataManager.Instance.IsLevelWithIDInSecondHalfOfLevelpackLevles( levelID ) && (playerDataManager.GetCurrentGameModeID() == 3 ))
+				case AchievementsSettings.MASTER_OF_LAYERS:
+					if (GameDataManager.Instance.IsLevelWithIDInSecondHalfOfLevelpackLevles( levelID ) && (playerDataManager.GetCurrentGameModeID() == GameModesSettings.PRO_MODE_ID ))
 						UnlockAchievementWithID(achievementID);
 					break;
 				}
@@ -202,13 +202,13 @@ public class PlayerDataUnlocksCheck : Executors.ICallable<PlayerDataUnlocks>
 			{
 				switch(achievementID)
 				{
-				case 28:
+				case AchievementsSettings.THAT_WAS_FAST:
 					// The setting is in minutes and the playtime is in seconds, so 5 minutes means
 					// 300 s.
 					if (minimalRegisteredPlaytime > 0 && minimalRegisteredPlaytime <= AchievementsSettings.Instance.GetMinutesForThatWasFast() * 60)
 						UnlockAchievementWithID(achievementID);
 					break;
-				case 29:
+				case AchievementsSettings.HURRICANE:
 					if (minimalRegisteredPlaytime > 0 && minimalRegisteredPlaytime <= AchievementsSettings.Instance.GetMinutesForHurricane() * 60)
 						UnlockAchievementWithID(achievementID);
 					break;
@@ -233,33 +233,33 @@ public class PlayerDataUnlocksCheck : Executors.ICallable<PlayerDataUnlocks>
 			{
 				switch(achievementID)
 				{
-				case 17:
+				case AchievementsSettings.MASTER_OF_BLUEPRINTS:
 					if (stats.allPacksCompleted)
 						UnlockAchievementWithID(achievementID);
 					break;
-				case 30:
+				case AchievementsSettings.UNSTOPPABLE_HURRICANE:
 					if (stats.totalCompletionTime > 0 && stats.totalCompletionTime <= AchievementsSettings.Instance.GetMinutesForUnstoppableHurricane() * 60)
 						UnlockAchievementWithID(achievementID);
 					break;
-				case 31:
+				case AchievementsSettings.ONE_STAR:
 					// The stars cases are cumulative: every level needs at least 1 star, at least
 					// 2 stars, or exactly 3 stars.
 					if (stats.minimalStarsPerLevel >= 1)
 						UnlockAchievementWithID(achievementID);
 					break;
-				case 32:
+				case AchievementsSettings.TWO_STARS:
 					if (stats.minimalStarsPerLevel >= 2)
 						UnlockAchievementWithID(achievementID);
 					break;
-				case 33:
+				case AchievementsSettings.THREE_STARS:
 					if (stats.minimalStarsPerLevel == 3)
 						UnlockAchievementWithID(achievementID);
 					break;
-				case 41:
+				case AchievementsSettings.REVOLUTIONS:
 					if (stats.allPacksCompletedInAdvancedMode)
 						UnlockAchievementWithID(achievementID);
 					break;
-				case 42:
+				case AchievementsSettings.MR_AWESOMENESS:
 					if (stats.allPacksCompletedInProMode)
 						UnlockAchievementWithID(achievementID);
 					break;
@@ -288,9 +288,9 @@ public class PlayerDataUnlocksCheck : Executors.ICallable<PlayerDataUnlocks>
 		{
 			if (playerDataManager.IsLevelPackWithIDCompletedInAnyGameMode(levelPack.GetID()))
 				completedCount++;
-			if (playerDataManager.IsLevelPackWithIDCompletedInGameMode(levelPack.GetID(), 2))
+			if (playerDataManager.IsLevelPackWithIDCompletedInGameMode(levelPack.GetID(), GameModesSettings.ADVANCED_MODE_ID))
 				completedAdvCount++;
-			if (playerDataManager.IsLevelPackWithIDCompletedInGameMode(levelPack.GetID(), 3))
+			if (playerDataManager.IsLevelPackWithIDCompletedInGameMode(levelPack.GetID(), GameModesSettings.PRO_MODE_ID))
 				completedProCount++;
 			totalPlaytime+= playerDataManager.GetBestTotalPlaytimeForLevelPackWithID(levelPack.GetID());
 			levelpackMinStars = playerDataManager.GetMinimumNumberOfStarsPerLevelForLevelpackWithID(levelPack.GetID());
