@@ -84,14 +84,14 @@ public class GUILayersSwitch : GUIGameModeSwitch {
     {
         // A negative index means the button is not one of this switch's items, and the click is
         // ignored.
-        var buttonId = this.GetButtonIndex(button);
-        if (buttonId >= 0)
+        var buttonIndex = this.GetButtonIndex(button);
+        if (buttonIndex >= 0)
         {
-            this.SelectItemWithIndex(buttonId);
+            this.SelectItemWithIndex(buttonIndex);
             if (selectLayer != null)
             {
                 // Listeners receive the button index as the layer ID.
-                selectLayer(buttonId);
+                selectLayer(buttonIndex);
             }
         }
     }
@@ -104,11 +104,11 @@ public class GUILayersSwitch : GUIGameModeSwitch {
     /// </param>
     private void AllLayersButtonClick(GameObject button)
     {
-        var buttonId = GetButtonIndex(button);
+        var buttonIndex = GetButtonIndex(button);
        
-        if (buttonId >= 0)
+        if (buttonIndex >= 0)
         {
-            this.SelectItemWithIndex (buttonId);
+            this.SelectItemWithIndex (buttonIndex);
             if (selectLayer != null) 
             {
                // Listeners receive ALL_LAYERS instead of the button index.

@@ -105,9 +105,9 @@ public class GUILevelCompletionAnimationPanel : MonoBehaviour {
         if (NGUITools.GetActive(this.gameObject))
         {
             // reset animation elements
-            foreach (var e in animationElements)
+            foreach (var animationElement in animationElements)
             {
-                e.Reset();
+                animationElement.Reset();
             }
         }
         

@@ -64,8 +64,8 @@ public class GUILevelStatsPanel : MonoBehaviour {
     {
         // Fractions of a second are dropped, and hours are not shown. For example, 3725 seconds
         // displays as 02:05.
-        TimeSpan t = new TimeSpan(0, 0, 0, Mathf.FloorToInt(playtime));
-        timerLabel.text = string.Format("{0:00}:{1:00}", t.Minutes, t.Seconds);
+        TimeSpan playTime = new TimeSpan(0, 0, 0, Mathf.FloorToInt(playtime));
+        timerLabel.text = string.Format("{0:00}:{1:00}", playTime.Minutes, playTime.Seconds);
     }
     
     /// <summary>

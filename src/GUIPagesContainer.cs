@@ -173,11 +173,11 @@ public class GUIPagesContainer : MonoBehaviour
 		return AddGameObject(card);
 	}
 
-	public int AddGameObject(GUIPageObjectWithID someGameObject)
+	public int AddGameObject(GUIPageObjectWithID pageObject)
 	{
 		// Placed on a new page after all existing ones.
-		someGameObject.transform.localPosition = Vector3.right * pageWidth * totalPages;
-		someGameObject.SetPageIndex(totalPages);
+		pageObject.transform.localPosition = Vector3.right * pageWidth * totalPages;
+		pageObject.SetPageIndex(totalPages);
 		totalPages++;
 
 		return totalPages;

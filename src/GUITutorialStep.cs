@@ -24,10 +24,10 @@ public class GUITutorialStep : MonoBehaviour {
 		NGUITools.SetActive(this.gameObject, true);
 		_visible = true;
 		
-		UIPanelAlpha layout = this.GetComponent<UIPanelAlpha>();
-		if (layout != null) 
+		UIPanelAlpha panelAlpha = this.GetComponent<UIPanelAlpha>();
+		if (panelAlpha != null) 
 		{
-			layout.alpha = 0;
+			panelAlpha.alpha = 0;
 			TweenAlpha.Begin(this.gameObject, 1, 1);
 		}
 		
@@ -49,8 +49,8 @@ public class GUITutorialStep : MonoBehaviour {
 
 		StopAllCoroutines();
 
-		UIPanelAlpha layout = this.GetComponent<UIPanelAlpha>();
-		if (layout != null) 
+		UIPanelAlpha panelAlpha = this.GetComponent<UIPanelAlpha>();
+		if (panelAlpha != null) 
 		{
 			TweenAlpha.Begin(this.gameObject, 1, 0);
 		}

@@ -144,9 +144,9 @@ public class GameDataCache {
 			}
 		}
 		
-		LevelPackLevelsIDs newObject = new LevelPackLevelsIDs(levelpackID);
-		newObject.AddID(levelID);
-		levelIDs.Add(newObject);
+		LevelPackLevelsIDs levelpackIDs = new LevelPackLevelsIDs(levelpackID);
+		levelpackIDs.AddID(levelID);
+		levelIDs.Add(levelpackIDs);
 
 		return true;
 	}

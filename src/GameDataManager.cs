@@ -248,7 +248,7 @@ public class GameDataManager
 		
 		List<LevelData> levelpackLevels = GetLevelsForLevelPackWithID(level.GetLevelpackID(), cache);
 		
-		int keepCount = 1;
+		int position = 1;
 		
 		foreach (LevelData levelpackLevel in levelpackLevels)
 		{
@@ -257,7 +257,7 @@ public class GameDataManager
 				// Positions count from 1, and the first half holds floor(count / 2) levels. For 5
 				// levels, floor(2.5) = 2, so positions 1-2 return 1 and positions 3-5 return 2.
 				// With one level, floor(0.5) = 0, so that level counts as second half.
-				if (keepCount <= Mathf.FloorToInt((float)levelpackLevels.Count * 0.5f))
+				if (position <= Mathf.FloorToInt((float)levelpackLevels.Count * 0.5f))
 				{
 					return 1;
 				}
@@ -267,7 +267,7 @@ public class GameDataManager
 				}
 			}
 			
-			++keepCount;
+			++position;
 		}
 		
 		// Reached when the level is not among the enabled levels of its pack.

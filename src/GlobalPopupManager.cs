@@ -34,10 +34,10 @@ public class GlobalPopupManager
 			return null;
 		}
 		GlobalPopup globalPopup = UnityEngine.Object.Instantiate(popupPrefab) as GlobalPopup;
-		UIAnchor componentInChildren = ngui.GetComponentInChildren<UIAnchor>();
-		if (componentInChildren != null && globalPopup != null)
+		UIAnchor anchor = ngui.GetComponentInChildren<UIAnchor>();
+		if (anchor != null && globalPopup != null)
 		{
-			globalPopup.transform.parent = componentInChildren.transform;
+			globalPopup.transform.parent = anchor.transform;
 			globalPopup.transform.localScale = Vector3.one;
 			globalPopup.transform.localPosition = new Vector3(0f, 0f, -20f);
 		}

@@ -65,19 +65,19 @@ public class LanguageSceneGUI : SceneEngine {
 		GUILanguageButton button;
 		UIButtonMessage message;
 		
-		int xShift = 0;
-		int yShift = 0;
+		int rowIndex = 0;
+		int columnIndex = 0;
 		
 		foreach (LanguageData item in languages) {
 			button = Instantiate(languageButtonPrefab) as GUILanguageButton;
 			button.transform.parent = buttonsContainer.transform;
 			button.transform.localScale = Vector3.one;
-			// xShift counts within a column and moves along y, and yShift counts columns and moves
-			// along x. With rows 4, the fifth button starts a second column at startPoint + offset
-			// + shift.x.
+			// rowIndex counts within a column and moves along y, and columnIndex counts columns and
+			// moves along x. With rows 4, the fifth button starts a second column at startPoint +
+			// offset + shift.x.
 			button.transform.localPosition = new Vector3(
-				buttonsPositioning.startPoint.x + buttonsPositioning.offset.x + buttonsPositioning.shift.x * yShift,
-			    buttonsPositioning.startPoint.y + buttonsPositioning.offset.y + buttonsPositioning.shift.y * xShift,
+				buttonsPositioning.startPoint.x + buttonsPositioning.offset.x + buttonsPositioning.shift.x * columnIndex,
+			    buttonsPositioning.startPoint.y + buttonsPositioning.offset.y + buttonsPositioning.shift.y * rowIndex,
 				0);
 
 			button.SetLanguageInfo(item.GetID(), item.GetLocalisedTitle());
@@ -88,11 +88,11 @@ public class LanguageSceneGUI : SceneEngine {
 			message.target = gameObject;
 			message.functionName = "LanguageButtonClick";
 			
-			xShift++;
+			rowIndex++;
 
-			if (xShift >= buttonsPositioning.rows) {
-				yShift++;
-				xShift = 0;
+			if (rowIndex >= buttonsPositioning.rows) {
+				columnIndex++;
+				rowIndex = 0;
 			}
 		}
 	}
@@ -103,9 +103,9 @@ public class LanguageSceneGUI : SceneEngine {
 	}
 
 	public void LanguageButtonClick(GameObject button) {
-		GUILanguageButton levelButton = button.GetComponent<GUILanguageButton>();
-		if (levelButton != null) {
-			LanguageData language = GameDataManager.Instance.GetLanguageWithID(levelButton.GetLanguageID());
+		GUILanguageButton languageButton = button.GetComponent<GUILanguageButton>();
+		if (languageButton != null) {
+			LanguageData language = GameDataManager.Instance.GetLanguageWithID(languageButton.GetLanguageID());
 			if(language!=null){
 				// Only the codes listed here log a per-language event. Any other code still
 				// switches the language.
@@ -135,7 +135,7 @@ public class LanguageSceneGUI : SceneEngine {
 					break;
 				}
 				// Player data stores the ID and the localization manager takes the code.
-				PlayerDataManager.Instance.ChangeLanguage(levelButton.GetLanguageID());
+				PlayerDataManager.Instance.ChangeLanguage(languageButton.GetLanguageID());
 				LocalizationManager.Instance.ChangeLanguage(language.GetCode());
 			}
 

@@ -36,9 +36,9 @@ public class LevelSelectionSceneGUI : SceneEngine {
 		// Needs level pack data in the scene manager before this scene starts.
 		levelpackID = ScenesManager.Instance.GetLevelpackData().GetLevelpackID();
 		
-		GUIGameModeSwitch script = ngui.GetComponentInChildren<GUIGameModeSwitch>();
-		if (script != null) {
-			script.SelectItemWithIndex(LevelpackSelectionSceneGUI.GetCurrentGameModeIndex());
+		GUIGameModeSwitch gameModeSwitch = ngui.GetComponentInChildren<GUIGameModeSwitch>();
+		if (gameModeSwitch != null) {
+			gameModeSwitch.SelectItemWithIndex(LevelpackSelectionSceneGUI.GetCurrentGameModeIndex());
 		}
 		CreateLevelButtons();
 		// Must follow button creation because it only updates buttons already under the container.
@@ -161,11 +161,11 @@ public class LevelSelectionSceneGUI : SceneEngine {
 			button.SwitchStatsTo(statsType);
 		}
 
-		GUILevelsStatsSwitch script = ngui.GetComponentInChildren<GUILevelsStatsSwitch>();
-		if (script != null) {
+		GUILevelsStatsSwitch statsSwitch = ngui.GetComponentInChildren<GUILevelsStatsSwitch>();
+		if (statsSwitch != null) {
 			// The highlight index is the enum value, while StatsSwitchButtonClick maps buttons 0,
 			// 1 and 2 to Stars, PlayTime and Score. The two orders must agree.
-			script.SelectItemWithIndex((int)statsType);
+			statsSwitch.SelectItemWithIndex((int)statsType);
 		}
 	}
 	
@@ -195,9 +195,9 @@ public class LevelSelectionSceneGUI : SceneEngine {
 	void StatsSwitchButtonClick(GameObject button) {
 		AnalyticsManager.Instance.Log.Levels.LogStatsButtonClick();
 		
-		GUILevelsStatsSwitch script = ngui.GetComponentInChildren<GUILevelsStatsSwitch>();
+		GUILevelsStatsSwitch statsSwitch = ngui.GetComponentInChildren<GUILevelsStatsSwitch>();
 		// A button not in the list gives -1, which matches no case and changes nothing.
-		int index = script.GetButtonIndex(button);
+		int index = statsSwitch.GetButtonIndex(button);
 		
 		switch (index) {
 		case 0:

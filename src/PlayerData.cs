@@ -65,9 +65,9 @@ public class PlayerData
 		}
 	}
 	
-	public void SetGameModeID(int newGameID)
+	public void SetGameModeID(int newGameModeID)
 	{
-		this._gameModeID = newGameID;
+		this._gameModeID = newGameModeID;
 	}
 	
 	public int GetGameModeID()

@@ -43,11 +43,11 @@ public class PlayerDataGeneric<StatusClass, DataClass> where StatusClass : Playe
 		
 		if(status != null && status is PlayerDataObjectUnlockable)
 		{
-			PlayerDataObjectUnlockable playerData = status as PlayerDataObjectUnlockable;
+			PlayerDataObjectUnlockable unlockable = status as PlayerDataObjectUnlockable;
 			
-			if(!playerData.IsUnlocked())
+			if(!unlockable.IsUnlocked())
 			{
-				playerData.Unlock();
+				unlockable.Unlock();
 				return true;
 			}
 		}
@@ -61,8 +61,8 @@ public class PlayerDataGeneric<StatusClass, DataClass> where StatusClass : Playe
 		
 		if(status != null && status is PlayerDataObjectUnlockable)
 		{
-			PlayerDataObjectUnlockable playerData = status as PlayerDataObjectUnlockable;
-			return playerData.IsUnlocked();
+			PlayerDataObjectUnlockable unlockable = status as PlayerDataObjectUnlockable;
+			return unlockable.IsUnlocked();
 		}
 		
 		return false;

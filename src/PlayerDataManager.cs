@@ -96,13 +96,13 @@ public class PlayerDataManager
 			data.Levelpacks.UnlockAllLevelpacks ();
 		} else {
 			//first and second levelpacks
-			List<LevelPackData> freeLevelPacks = GameDataManager.Instance.GetAllLevelPacks (true, true);
-			if (freeLevelPacks.Count > 0) {
-				UnlockLevelpackWithID (freeLevelPacks [0].GetID ());
+			List<LevelPackData> levelPacks = GameDataManager.Instance.GetAllLevelPacks (true, true);
+			if (levelPacks.Count > 0) {
+				UnlockLevelpackWithID (levelPacks [0].GetID ());
 			}
 			
-			if (freeLevelPacks.Count > 1) {
-				UnlockLevelpackWithID (freeLevelPacks [1].GetID ());
+			if (levelPacks.Count > 1) {
+				UnlockLevelpackWithID (levelPacks [1].GetID ());
 			}
 		}
 		
@@ -141,10 +141,10 @@ public class PlayerDataManager
 
 	public void UnlockNextLevelForLevelWithID (int levelID)
 	{
-		LevelData ld = GameDataManager.Instance.GetNextLevelForLevelWithID (levelID, true);
+		LevelData nextLevel = GameDataManager.Instance.GetNextLevelForLevelWithID (levelID, true);
 		
-		if (ld != null) {
-			UnlockLevelWithID (ld.GetID ());
+		if (nextLevel != null) {
+			UnlockLevelWithID (nextLevel.GetID ());
 		}
 	}
 	
@@ -162,29 +162,29 @@ public class PlayerDataManager
 		levelCompletionData.resultImproved = resultImproved;
 		
 		int levelpackID = GameDataManager.Instance.GetLevelpackIDForLevelWithID (levelID, true);
-		LevelPackData lpd = null;
+		LevelPackData levelPack = null;
 		if (levelpackID != SQLiteHelper.NO_ID) {
-			lpd = GameDataManager.Instance.GetLevelPackWithID (levelpackID, true);
+			levelPack = GameDataManager.Instance.GetLevelPackWithID (levelpackID, true);
 		}
 		
-		if (lpd != null && lpd.GetLeaderboardID () != SQLiteHelper.NO_ID) {
+		if (levelPack != null && levelPack.GetLeaderboardID () != SQLiteHelper.NO_ID) {
 			// Both leaderboards are submitted only when the level's pack has its own leaderboard;
 			// the overall total is not submitted for packs without one.
-			AchievementsManager.Instance.SubmitScore (GetBestTotalScoreForLevelPackWithID (lpd.GetID ()), lpd.GetLeaderboardID ());
+			AchievementsManager.Instance.SubmitScore (GetBestTotalScoreForLevelPackWithID (levelPack.GetID ()), levelPack.GetLeaderboardID ());
 			AchievementsManager.Instance.SubmitScore (GetBestTotalScoreForAllLevelPacks (), GlobalSettings.Instance.GetTotalLeaderboardsID ());
 		}
 		
 		GameModeData gameMode = GameDataManager.Instance.GetGameModeWithID (GetCurrentGameModeID (), true);
 		LevelData level = GameDataManager.Instance.GetLevelDataWithID (levelID, true);
 		
-		if (level != null && lpd != null && gameMode != null) {
+		if (level != null && levelPack != null && gameMode != null) {
 			// The score and stars come from the current game mode, e.g. a time score plus the
 			// score for its whole stars is logged as one value.
 			int gameModeID = GetCurrentGameModeID ();
 			int score = GameDataManager.Instance.ConvertTimeToScoreForGameModeWithID (playtime, gameModeID);
 			int stars = GameDataManager.Instance.ConvertTimeToWholeStarsForGameModeWithID (playtime, gameModeID);
 			int starsScore = GameDataManager.Instance.ConvertStarsToScoreForGameModeWithID (stars, gameModeID);
-			AnalyticsManager.Instance.Log.Game.LogLevelCompletion (level.GetOrder (), level.GetImageFilename (), lpd.GetID (), lpd.GetTitle (), gameMode.GetTitle (), score + starsScore, stars, playtime, resultImproved);
+			AnalyticsManager.Instance.Log.Game.LogLevelCompletion (level.GetOrder (), level.GetImageFilename (), levelPack.GetID (), levelPack.GetTitle (), gameMode.GetTitle (), score + starsScore, stars, playtime, resultImproved);
 		}
 
 		// The counter grows with every completion. Once it reaches the threshold, each later
@@ -642,18 +642,18 @@ public class PlayerDataManager
 	{
 		AnalyticsManager.Instance.Log.System.LogSaveGame ();
 		// Must build the same path as Load, or progress saved here is never read back.
-		string levelDataPath = Path.Combine (Application.persistentDataPath, GlobalSettings.Instance.GetPlayerSaveDataFilename ());
-		Debug.Log ("Saving player data to: " + levelDataPath);
-		UnitySerializer.SerializeToFile (data, levelDataPath);
+		string saveDataPath = Path.Combine (Application.persistentDataPath, GlobalSettings.Instance.GetPlayerSaveDataFilename ());
+		Debug.Log ("Saving player data to: " + saveDataPath);
+		UnitySerializer.SerializeToFile (data, saveDataPath);
 	}
 
 	public PlayerData Load ()
 	{
 		AnalyticsManager.Instance.Log.System.LogLoadGame ();
-		string levelDataPath = Path.Combine (Application.persistentDataPath, GlobalSettings.Instance.GetPlayerSaveDataFilename ());
-		Debug.Log ("Loading player data from: " + levelDataPath);
+		string saveDataPath = Path.Combine (Application.persistentDataPath, GlobalSettings.Instance.GetPlayerSaveDataFilename ());
+		Debug.Log ("Loading player data from: " + saveDataPath);
 		// The constructor treats a null result as no save and starts from an empty PlayerData.
-		PlayerData userProgessFile = UnitySerializer.DeserializeFromFile<PlayerData> (levelDataPath); 
+		PlayerData userProgessFile = UnitySerializer.DeserializeFromFile<PlayerData> (saveDataPath); 
 			
 		return userProgessFile;
 	}

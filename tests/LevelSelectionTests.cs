@@ -64,11 +64,11 @@ public class LevelSelectionTests : GameTest
 	}
 
 	// Which of number, lock, hint, mode 1-3 icons, score, time and stars the button shows.
-	private static string Shown(GUILevelButton b)
+	private static string Shown(GUILevelButton button)
 	{
-		GameObject[] parts = new GameObject[] { b.labelLevelNumber.gameObject, b.lockIcon.gameObject, b.hintIcon.gameObject }
-			.Concat(b.completionIcons.Select(c => c.icon.gameObject))
-			.Concat(new GameObject[] { b.labelScore.gameObject, b.labelTime.gameObject, b.starsContainer }).ToArray();
+		GameObject[] parts = new GameObject[] { button.labelLevelNumber.gameObject, button.lockIcon.gameObject, button.hintIcon.gameObject }
+			.Concat(button.completionIcons.Select(c => c.icon.gameObject))
+			.Concat(new GameObject[] { button.labelScore.gameObject, button.labelTime.gameObject, button.starsContainer }).ToArray();
 		return string.Concat(parts.Select(p => p.activeSelf ? "1" : "0"));
 	}
 
