@@ -7,8 +7,6 @@ using UnityEngine;
 
 public static class Program
 {
-	private static UILabel copyrightLabel;
-
 	public static void Main()
 	{
 		Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "game-example");
@@ -49,8 +47,7 @@ public static class Program
 		gui.iapFailedPopupPrefab = Popup<IAPFailedPopup>("LABEL_IAP_FAILED");
 		gui.iapDisabledPopupPrefab = Popup<IAPDisabledPopup>("LABEL_IAP_DISABLED");
 		gui.iapProcessingPopupPrefab = Popup<IAPProcessingPopup>("LABEL_IAP_PROCESSING");
-		copyrightLabel = Label(menu, "Copyright", "LABEL_COPYRIGHT");
-		gui.copyrightsLabel = copyrightLabel;
+		gui.copyrightsLabel = Label(menu, "Copyright", "LABEL_COPYRIGHT");
 
 		string[,] buttons = {
 			{ "Play", "BUTTON_PLAY", "PlayButtonClick" }, { "Trophies", "BUTTON_TROPHIES", "TrophiesButtonClick" },

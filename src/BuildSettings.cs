@@ -85,9 +85,8 @@ public class BuildSettings
 			IAPManager.Instance.SetAPI(IAPsAPIType.GooglePlayIAPs);
 			AchievementsManager.Instance.SetAPI(AchievementsAPI.GooglePlayGameServicesAndroid);
 			AnalyticsManager.Instance.SetAPI(AnalyticsAPI.Flurry);
-			// This is the only build that configures ads. It passes a one-element array holding
-			// the default AdsAPI value.
-			AdsManager.Instance.SetAPIs(new AdsAPI[1]);
+			// This is the only build that configures ads, with PlayHaven as its only ads API.
+			AdsManager.Instance.SetAPIs(new AdsAPI[] { AdsAPI.PlayHaven });
 
 			bundleID = "com.TalbeVel.Blueprint3DHD";
 			appURL = "https://play.google.com/store/apps/details?id=" + bundleID;

@@ -93,7 +93,7 @@ public class GUILevelCompletePanelResultImprovedStamp : GUIGameScreenPanelElemen
 			{
 				texture.alpha = 0;
 			}
-			gameObject.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 		else
 		{
@@ -136,7 +136,6 @@ public class GUILevelCompletePanelResultImprovedStamp : GUIGameScreenPanelElemen
 	
 	UITexture GetTexture () 
 	{
-		UITexture texture = GetComponent<UITexture>();
-		return texture;
+		return GetComponent<UITexture>();
 	}
 }

@@ -257,7 +257,7 @@ public class GameDataManager
 				// Positions count from 1, and the first half holds floor(count / 2) levels. For 5
 				// levels, floor(2.5) = 2, so positions 1-2 return 1 and positions 3-5 return 2.
 				// With one level, floor(0.5) = 0, so that level counts as second half.
-				if (position <= Mathf.FloorToInt((float)levelpackLevels.Count * 0.5f))
+				if (position <= Mathf.FloorToInt(levelpackLevels.Count * 0.5f))
 				{
 					return 1;
 				}
@@ -1095,7 +1095,6 @@ public class GameDataManager
 	
 	public static byte[] GetBytesFromStreamingAsset(string assetPath)
 	{
-		byte[] bytes = null;
 		string assetPathUrl = Path.Combine(Application.streamingAssetsPath, assetPath);
 		
 		// This blocks the calling thread until the download completes, so the bytes are ready when
@@ -1104,9 +1103,7 @@ public class GameDataManager
 		Download(www);
 		while(!www.isDone){}
 		
-		bytes = www.bytes;
-
-		return bytes;
+		return www.bytes;
 	}
 
 	/*----------------------------------------------------------------------*/

@@ -21,7 +21,7 @@ public class GameModePopup : GlobalPopup {
 		{
 			// Localizing first restores the raw template, so repeated calls format the template
 			// rather than text formatted earlier.
-			var localize = contentLabel.GetComponent<BPLocalize>() as BPLocalize;
+			var localize = contentLabel.GetComponent<BPLocalize>();
 			if (localize != null) 
 			{
 				localize.Localize(LocalizationManager.Instance);

@@ -653,9 +653,7 @@ public class PlayerDataManager
 		string saveDataPath = Path.Combine (Application.persistentDataPath, GlobalSettings.Instance.GetPlayerSaveDataFilename ());
 		Debug.Log ("Loading player data from: " + saveDataPath);
 		// The constructor treats a null result as no save and starts from an empty PlayerData.
-		PlayerData userProgessFile = UnitySerializer.DeserializeFromFile<PlayerData> (saveDataPath); 
-			
-		return userProgessFile;
+		return UnitySerializer.DeserializeFromFile<PlayerData> (saveDataPath);
 	}
 
 	// Solutions
